@@ -26,8 +26,8 @@ namespace iTunesVideoBridge
 
             // create temporary folder and extract needed files
             tmpdir = Path.GetTempPath();
-            if (!tmpdir.EndsWith(@"\")) tmpdir += @"\";
-            tmpdir += "iTunesVideoBridge" + @"\";
+            if (!tmpdir.EndsWith(Path.DirectorySeparatorChar.ToString())) tmpdir += Path.DirectorySeparatorChar;
+            tmpdir += "iTunesVideoBridge" + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(tmpdir);
 
             // extract needed files
