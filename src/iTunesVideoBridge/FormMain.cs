@@ -145,7 +145,7 @@ namespace iTunesVideoBridge
                     Application.DoEvents();
                     if (cancel) break;
 
-                    string result = sro.ReadLine();
+                    string result = sro.ReadLine() ?? "";
                     res += result;
                     int index = result.IndexOf(" time=");
                     if (index != -1)

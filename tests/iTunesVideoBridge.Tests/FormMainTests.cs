@@ -132,6 +132,94 @@ namespace iTunesVideoBridge.Tests
             Assert.AreEqual(0f, Call("ReadVideoLength", "/tmp/none.avi: No such file or directory"));
         }
 
+        [Test]
+        public void StartConversionWritesTheMp4()
+        {
+            Open(wide);
+            Answer(null, "Save");
+            Call("bStart_Click", null, EventArgs.Empty);
+            Assert.AreEqual("Finished", Control<ToolStripStatusLabel>("labelStatus").Text);
+            string streams = Run("ffprobe", "-v error -show_entries stream=codec_name,profile,width,height,channels -of compact \"" + Path.ChangeExtension(wide, "mp4") + "\"");
+            StringAssert.Contains("codec_name=mpeg4|profile=Simple Profile|width=320|height=180", streams);
+            StringAssert.Contains("codec_name=aac|profile=LC|channels=2", streams);
+        }
+
+        [Test]
+        public void StartProposesAFreeNameAndTheSaveDialogCanBeCancelled()
+        {
+            string taken = Path.Combine(dir, "taken.avi");
+            File.Copy(wide, taken, true);
+            File.WriteAllText(Path.ChangeExtension(taken, "mp4"), "");
+            Open(taken);
+            Answer(null, "Cancel");
+            Call("bStart_Click", null, EventArgs.Empty);
+            Assert.AreEqual("taken(2).mp4", proposed);
+            Assert.AreEqual("Ready", Control<ToolStripStatusLabel>("labelStatus").Text);
+            Assert.IsFalse(File.Exists(Path.Combine(dir, "taken(2).mp4")));
+        }
+
+        [Test]
+        public void FailedConversionShowsFfmpegsOutputAndCancels()
+        {
+            string gone = Path.Combine(dir, "gone.avi");
+            File.Copy(wide, gone, true);
+            Open(gone);
+            File.Delete(gone);
+            Answer(null, "Save");
+            Answer(null, "OK");
+            Call("bStart_Click", null, EventArgs.Empty);
+            StringAssert.Contains("No such file", (string)dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog));
+            Assert.AreEqual("Cancelled", Control<ToolStripStatusLabel>("labelStatus").Text);
+        }
+
+        [Test]
+        public void CancelStopsFfmpegAndRestoresTheToolbar()
+        {
+            Open(MakeVideo("long.avi", "640x360", 30));
+            Control<RadioButton>("rbIpodBig").Checked = true;
+            Answer(null, "Save");
+            int progress = 0, running = 0;
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                if (Control<ToolStripStatusLabel>("labelTimeLeft").Text == "") return;
+                timer.Dispose();
+                progress = Control<ToolStripProgressBar>("progressBar").Value;
+                running = Process.GetProcessesByName("ffmpeg").Length;
+                Call("bCancel_Click", null, EventArgs.Empty);
+            };
+            timer.Start();
+            Call("bStart_Click", null, EventArgs.Empty);
+
+            Assert.AreEqual("Cancelled", Control<ToolStripStatusLabel>("labelStatus").Text);
+            Assert.That(progress, Is.GreaterThan(0));
+            Assert.That(running, Is.GreaterThan(0));
+            Assert.IsTrue(Control<ToolStripButton>("bStart").Visible && Control<ToolStripButton>("bSourceVideo").Enabled);
+            Assert.IsFalse(Control<ToolStripButton>("bCancel").Visible);
+            for (int i = 0; i < 20 && Process.GetProcessesByName("ffmpeg").Length > 0; i++) System.Threading.Thread.Sleep(100);
+            Assert.AreEqual(0, Process.GetProcessesByName("ffmpeg").Length);
+        }
+
+        [Test]
+        public void CalculateTargetSizeFitsCropsAndRounds()
+        {
+            // source, device, black bars zoom, expected target size, expected crop
+            object[][] cases = {
+                new object[] { new Size(320, 180), new Size(320, 240), 1f, new Size(320, 180), new Size(0, 0) },    // wider
+                new object[] { new Size(180, 320), new Size(320, 240), 1f, new Size(132, 240), new Size(0, 0) },    // taller, 135 rounded to 132
+                new object[] { new Size(1280, 720), new Size(320, 240), 2f, new Size(320, 240), new Size(640, 240) }, // zoom crops
+                new object[] { new Size(160, 120), new Size(640, 480), 1f, new Size(160, 120), new Size(0, 0) },    // no bigger than the source
+            };
+            foreach (object[] c in cases)
+            {
+                object[] arguments = { c[0], c[1], c[2], null, null };
+                typeof(FormMain).GetMethod("CalculateTargetSize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, arguments);
+                Assert.AreEqual(c[3], arguments[3], c[0] + " zoom " + c[2]);
+                Assert.AreEqual(c[4], arguments[4], c[0] + " zoom " + c[2]);
+            }
+        }
+
         T Control<T>(string name)
         {
             return (T)typeof(FormMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -158,8 +246,6 @@ namespace iTunesVideoBridge.Tests
                 foreach (Form open in Application.OpenForms)
                 {
                     if (!open.Modal) continue;
-                    timer.Dispose();
-                    dialog = open;
                     foreach (Control c in open.Controls)
                         if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown)
                         {
@@ -167,7 +253,12 @@ namespace iTunesVideoBridge.Tests
                             if (fileName != null) c.Text = fileName;
                         }
                     foreach (Control c in open.Controls)
-                        if (c is Button && c.Text == button) ((Button)c).PerformClick();
+                        if (c is Button && c.Text == button)
+                        {
+                            timer.Dispose();
+                            dialog = open;
+                            ((Button)c).PerformClick();
+                        }
                     return;
                 }
             };
