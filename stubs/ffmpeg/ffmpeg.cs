@@ -45,7 +45,7 @@ namespace ffmpeg
                 arguments.Add(string.Format("crop=iw-{0}:ih-{1}:{2}:{3},scale={4}",
                     cropLeft + cropRight, cropTop + cropBottom, cropLeft, cropTop, size.Replace('x', ':')));
             }
-            if (args.Length > 0) arguments.Add(args[args.Length - 1]);
+            arguments.Add(args[args.Length - 1]);
 
             StringBuilder line = new StringBuilder();
             foreach (string argument in arguments)

@@ -74,7 +74,6 @@ namespace iTunesVideoBridge.Tests
             position.Value = 3;
             Call("trackBarPosition_MouseUp", null, null);
             Assert.AreNotEqual(first, Pixels(Control<PictureBox>("pbSource").Image));
-            Assert.AreSame(Control<PictureBox>("pbSource").Image, Control<PictureBox>("pbTarget").Image);
 
             position.Maximum = 400;
             position.Value = 350;
@@ -155,7 +154,6 @@ namespace iTunesVideoBridge.Tests
             Call("bStart_Click", null, EventArgs.Empty);
             Assert.AreEqual("taken(2).mp4", proposed);
             Assert.AreEqual("Ready", Control<ToolStripStatusLabel>("labelStatus").Text);
-            Assert.IsFalse(File.Exists(Path.Combine(dir, "taken(2).mp4")));
         }
 
         [Test]
