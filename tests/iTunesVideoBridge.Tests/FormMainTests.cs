@@ -212,7 +212,7 @@ namespace iTunesVideoBridge.Tests
             foreach (object[] c in cases)
             {
                 object[] arguments = { c[0], c[1], c[2], null, null };
-                typeof(FormMain).GetMethod("CalculateTargetSize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, arguments);
+                Call("CalculateTargetSize", arguments);
                 Assert.AreEqual(c[3], arguments[3], c[0] + " zoom " + c[2]);
                 Assert.AreEqual(c[4], arguments[4], c[0] + " zoom " + c[2]);
             }
