@@ -190,8 +190,8 @@ namespace iTunesVideoBridge
             }
             else
             {
-                ffmpeg.WaitForExit();
                 res += ffmpeg.StandardError.ReadToEnd();
+                ffmpeg.WaitForExit();
             }
             ffmpeg.Dispose();
             return res;

@@ -63,6 +63,14 @@ namespace iTunesVideoBridge.Tests
             Assert.AreEqual(5, Control<TrackBar>("trackBarPosition").Maximum);
             Assert.AreEqual("iTunesVideoBridge - " + wide, form.Text);
             Assert.IsTrue(Control<ToolStripButton>("bStart").Enabled);
+
+            // a long comment: more of ffmpeg's output than a pipe holds
+            string commented = Path.Combine(dir, "commented.avi");
+            string comment = "";
+            for (int i = 0; i < 2000; i++) comment += "line " + i + " of a long description\n";
+            Run("ffmpeg", "-v error -y -i \"" + wide + "\" -c copy -metadata comment=\"" + comment + "\" \"" + commented + "\"");
+            Open(commented);
+            Assert.AreEqual(new Size(320, 180), Control<PictureBox>("pbSource").Image.Size);
         }
 
         [Test]
