@@ -81,7 +81,7 @@ namespace iTunesVideoBridge
                 trackBarPosition.Maximum = (int)length;
                 trackBarPosition.Visible = true;
 
-                bStart.Enabled = true;
+                bStart.Enabled = pbSource.Image != null;
             }
             fd.Dispose();
         }
@@ -224,6 +224,13 @@ namespace iTunesVideoBridge
                 string result = Execute_ffmpeg(sourcefile, tempfile, "-y -vframes 1 -f mjpeg -ss " + trackBarPosition.Value, false, 0, 0);
 
                 length = this.ReadVideoLength(result);
+
+                // no frame when ffmpeg can't read the file
+                if (new FileInfo(tempfile).Length == 0)
+                {
+                    File.Delete(tempfile);
+                    return;
+                }
 
                 Bitmap tempbmp = new Bitmap(tempfile);
                 bmp = new Bitmap(tempbmp.Width, tempbmp.Height);
@@ -461,6 +468,7 @@ namespace iTunesVideoBridge
             bSourceVideo.Enabled = true;
             progressBar.Visible = false;
             labelTimeLeft.Text = "";
+            cancel = false;
         }
 
 

@@ -71,6 +71,12 @@ namespace iTunesVideoBridge.Tests
             Run("ffmpeg", "-v error -y -i \"" + wide + "\" -c copy -metadata comment=\"" + comment + "\" \"" + commented + "\"");
             Open(commented);
             Assert.AreEqual(new Size(320, 180), Control<PictureBox>("pbSource").Image.Size);
+
+            string text = Path.Combine(dir, "text.avi");
+            File.WriteAllText(text, "not a video");
+            Open(text);
+            Assert.IsNull(Control<PictureBox>("pbSource").Image);
+            Assert.IsFalse(Control<ToolStripButton>("bStart").Enabled);
         }
 
         [Test]
@@ -205,6 +211,9 @@ namespace iTunesVideoBridge.Tests
             Assert.IsFalse(Control<ToolStripButton>("bCancel").Visible);
             for (int i = 0; i < 20 && Process.GetProcessesByName("ffmpeg").Length > 0; i++) System.Threading.Thread.Sleep(100);
             Assert.AreEqual(0, Process.GetProcessesByName("ffmpeg").Length);
+
+            Open(wide);
+            Assert.AreEqual(new Size(320, 180), Control<PictureBox>("pbSource").Image.Size);
         }
 
         [Test]
