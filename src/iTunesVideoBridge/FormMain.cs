@@ -517,10 +517,10 @@ namespace iTunesVideoBridge
 
 
             // round numbers to closest divisor by 4 (because of ffmpeg limitations)
-            targetSize.Width = (int)(targetSize.Width / 4) * 4;
-            targetSize.Height = (int)(targetSize.Height / 4) * 4;
-            crop.Width = (int)(crop.Width / 4) * 4;
-            crop.Height = (int)(crop.Height / 4) * 4;
+            targetSize.Width = targetSize.Width / 4 * 4;
+            targetSize.Height = targetSize.Height / 4 * 4;
+            crop.Width = crop.Width / 4 * 4;
+            crop.Height = crop.Height / 4 * 4;
             if (crop.Width < 0) crop.Width = 0;
             if (crop.Height < 0) crop.Height = 0;
 
