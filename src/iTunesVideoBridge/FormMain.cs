@@ -161,7 +161,7 @@ namespace iTunesVideoBridge
                             if (timeSpent > 30000000 && ticks - lastUpdate > 30000000)
                             {
                                 lastUpdate = ticks;
-                                long timeLeft = timeSpent * (100 - progressBar.Value) / progressBar.Value / 10000000;
+                                long timeLeft = timeSpent * (100 - progressBar.Value) / progressBar.Value / TimeSpan.TicksPerSecond;
                                 labelTimeLeft.Text = string.Format(" Time left: {0:00}:{1:00}", timeLeft / 60 % 60, timeLeft % 60);
                             }
                         }
