@@ -8,7 +8,7 @@ using NUnit.Framework;
 
 namespace iTunesVideoBridge.Tests
 {
-    // Each job of FormMain, used through the form's own handlers, as Program starts it.
+    // What a user does with FormMain, done through the form's own handlers, as Program starts it.
     // The test videos are made by ffmpeg here; the dialogs are answered while they are shown.
     [TestFixture, RequiresSTA]
     public class FormMainTests
